@@ -23,6 +23,7 @@ namespace PolyMapper.Tests
 		protected readonly List<string> seen = new List<string>();
 		private readonly Timer timer = new Timer();
 		private string unexpected = null;
+		private int waited = 0;
 
 		protected FormDriver()
 		{
@@ -34,6 +35,16 @@ namespace PolyMapper.Tests
 					if (steps.Peek()())
 					{
 						steps.Dequeue();
+						waited = 0;
+					}
+					else if (++waited > 200)
+					{
+						// no dialog came for the answer in 10 seconds: close every window, and fail the test.
+						unexpected = "no dialog came";
+						foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+						{
+							form.Close();
+						}
 					}
 				}
 				else if (Dialog() != null && Controls(Dialog()).OfType<Button>().Any())
