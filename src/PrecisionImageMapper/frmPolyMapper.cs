@@ -849,7 +849,7 @@ namespace PolyMapper
 				cmdCancel.Enabled = false;
 				cmdDeleteArea.Enabled = false;
 
-				throw(ex);
+				MessageBox.Show("The selected file could not be loaded as an image.\n\n" + ex.Message,"Error",MessageBoxButtons.OK,MessageBoxIcon.Stop);
 			}
 			finally
 			{

@@ -30,7 +30,7 @@ namespace PolyMapper.Tests
 		}
 
 		[Fact]
-		public void ImageOverTheSizeLimit_IsRefused()
+		public void ImageOverTheSizeLimitOrNotAnImage_IsRefused()
 		{
 			Start(true);
 			Answer("OK");
@@ -38,6 +38,13 @@ namespace PolyMapper.Tests
 
 			Assert.StartsWith("Your image must be less than the following size", seen[0]);
 			Assert.NotEqual(616, Get<PictureBox>("imageToMap").Image.Width);
+
+			string path = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(path, "not an image");
+			Answer("OK");
+			Get<TextBox>("txtImageFile").Text = path;
+
+			Assert.StartsWith("The selected file could not be loaded as an image.", seen[1]);
 		}
 
 		[Fact]
