@@ -1061,18 +1061,18 @@ namespace PolyMapper
 					lstAreas.Items.Remove(strAreaName);
 
 					//add just the coorindates that are not with the selected area.
-					Coordinates coorsToDelete = new Coordinates();
+					Coordinates coorsToKeep = new Coordinates();
 		
 					foreach (Coordinate coordinate in coors)
 					{
 						if (coordinate.AreaName != strAreaName)
 						{
-							coorsToDelete.Add(coordinate);
+							coorsToKeep.Add(coordinate);
 						}
 					}
 
 					coors.Clear();
-					coors = coorsToDelete;
+					coors = coorsToKeep;
 
 					if (coors.Count > 0)
 					{
@@ -1159,18 +1159,18 @@ namespace PolyMapper
 			if (MessageBox.Show("Are you sure you want to cancel the current area?", "Cancel", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
 				//remove any new coordinates.  just refresh picture box by removing new points.
-				Coordinates coorsToDelete = new Coordinates();
+				Coordinates coorsToKeep = new Coordinates();
 		
 				foreach (Coordinate coordinate in coors)
 				{
 					if (coordinate.AreaName != "")
 					{
-						coorsToDelete.Add(coordinate);
+						coorsToKeep.Add(coordinate);
 					}
 				}
 
 				coors.Clear();
-				coors = coorsToDelete;
+				coors = coorsToKeep;
 
 				if (coors.Count > 0)
 				{
