@@ -925,7 +925,7 @@ namespace PolyMapper
 						if (result.ReturnCode != System.Windows.Forms.DialogResult.Cancel)
 						{
 
-							strAreaName = result.Text.ToString();
+							strAreaName = result.Text;
 							if (strAreaName.Length > 0)
 							{
 								lstAreas.Items.Add(strAreaName);
